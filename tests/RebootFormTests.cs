@@ -91,6 +91,7 @@ public class RebootFormTests {
                 Assert.Throws<Win32Exception>(() => Get<Button>(form, "button3").PerformClick());
             } finally {
                 Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(empty);
             }
             Assert.True(form.Visible);
             Assert.False(form.IsDisposed);
