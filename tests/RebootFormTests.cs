@@ -74,11 +74,15 @@ public class RebootFormTests {
     [Fact]
     public void OkStartsTheRestartAndCloses() {
         string log = FreshLog();
-        var form = Open();
-        Get<Button>(form, "button3").PerformClick();
-        Assert.True(WaitFor(() => File.Exists(log) && File.ReadAllText(log).EndsWith("\n")));
-        Assert.Equal("/r /t 0\n", File.ReadAllText(log));
-        Assert.True(form.IsDisposed);
+        try {
+            var form = Open();
+            Get<Button>(form, "button3").PerformClick();
+            Assert.True(WaitFor(() => File.Exists(log) && File.ReadAllText(log).EndsWith("\n")));
+            Assert.Equal("/r /t 0\n", File.ReadAllText(log));
+            Assert.True(form.IsDisposed);
+        } finally {
+            File.Delete(log);
+        }
     }
 
     [Fact]
