@@ -183,7 +183,7 @@ namespace EvvoLia {
             // LCID of the current thread's culture, an integer such as 1033. Any LCID not listed
             // in a switch falls to its default branch.
             int currentCulture = Application.CurrentCulture.LCID;
-            string str;
+            string message;
 
             // The default label sits among the English cases and the sections after it still match
             // normally. Its position does not matter in C#. The listed English LCIDs give the same
@@ -191,35 +191,35 @@ namespace EvvoLia {
             switch (currentCulture) {
                 case 1028: //zh-TW
                 case 3076: //zh-HK
-                    str = "需要重新啟動系統才能使變更生效。立即重啟？";
+                    message = "需要重新啟動系統才能使變更生效。立即重啟？";
                     break;
                 case 2052: //zh-CN
-                    str = "需要重新启动系统才能使变更生效。立即重启？";
+                    message = "需要重新启动系统才能使变更生效。立即重启？";
                     break;
                 case 1029: //cs-CZ
-                    str = "Aby se změny projevily, musíte systém restartovat. Restartovat nyní?";
+                    message = "Aby se změny projevily, musíte systém restartovat. Restartovat nyní?";
                     break;
                 case 1035: //fi-FI
-                    str = "Järjestelmä täytyy käynnistää uudelleen, jotta muutokset astuvat voimaan. Käynnistetäänkö uudelleen nyt?";
+                    message = "Järjestelmä täytyy käynnistää uudelleen, jotta muutokset astuvat voimaan. Käynnistetäänkö uudelleen nyt?";
                     break;
                 case 1043: //nl-NL
                 case 2067: //nl-BE
-                    str = "U moet het systeem opnieuw opstarten om de wijzigingen van kracht te laten worden. Nu opnieuw opstarten?";
+                    message = "U moet het systeem opnieuw opstarten om de wijzigingen van kracht te laten worden. Nu opnieuw opstarten?";
                     break;
                 case 1044: //nb-NO
                 case 2068: //nn-NO
-                    str = "Du må starte systemet på nytt for at endringene skal aktiveres. Starte på nytt nå?";
+                    message = "Du må starte systemet på nytt for at endringene skal aktiveres. Starte på nytt nå?";
                     break;
                 case 1053: //sv-SE
                 case 2077: //sv-FI
-                    str = "För att ändringarna ska verkställas behöver du starta om systemet. Starta om nu?";
+                    message = "För att ändringarna ska verkställas behöver du starta om systemet. Starta om nu?";
                     break;
                 case 1031: //de-DE
                 case 2055: //de-CH
                 case 3079: //de-AT
                 case 4103: //de-LU
                 case 5127: //de-LI
-                    str = "Sie müssen das System neu starten, damit die Änderungen wirksam werden. Möchten Sie jetzt neu starten?";
+                    message = "Sie müssen das System neu starten, damit die Änderungen wirksam werden. Möchten Sie jetzt neu starten?";
                     break;
                 case 1033: //en-US 
                 case 1074: //tn-ZA
@@ -244,7 +244,7 @@ namespace EvvoLia {
                 case 19465: //en-AE 
                 case 20489: //en-BH
                 default:
-                    str = "You need to restart the system for the changes to take effect. Restart now?";
+                    message = "You need to restart the system for the changes to take effect. Restart now?";
                     break;
                 case 1034: //es-ES_tradnl
                 case 2058: //es-MX
@@ -265,59 +265,59 @@ namespace EvvoLia {
                 case 18442: //es-HN
                 case 19466: //es-NI
                 case 20490: //es-PR
-                    str = "Es necesario reiniciar el sistema para aplicar los cambios. ¿Desea reiniciar ahora?";
+                    message = "Es necesario reiniciar el sistema para aplicar los cambios. ¿Desea reiniciar ahora?";
                     break;
                 case 1036: //fr-FR
                 case 2060: //fr-BE
                 case 3084: //fr-CA
                 case 4108: //fr-CH
                 case 5132: //fr-LU
-                    str = "Vous devez redémarrer le système pour que les modifications prennent effet. Redémarrer maintenant?";
+                    message = "Vous devez redémarrer le système pour que les modifications prennent effet. Redémarrer maintenant?";
                     break;
                 case 1040: //it-IT
                 case 2064: //it-CH
-                    str = "È necessario riavviare il sistema perché le modifiche abbiano effetto. Riavviare ora?";
+                    message = "È necessario riavviare il sistema perché le modifiche abbiano effetto. Riavviare ora?";
                     break;
                 case 1042: //ko-kr
                 // Has no culture comment. It shares the strings of 1042.
                 case 2066:
-                    str = "변경 사항을 적용하려면 시스템을 다시 시작해야 합니다. 지금 다시 시작할까요?";
+                    message = "변경 사항을 적용하려면 시스템을 다시 시작해야 합니다. 지금 다시 시작할까요?";
                     break;
                 case 1049: //ru-RU
                 case 2073: //ru-MD
-                    str = "Вам нужно перезагрузить систему для применения изменений";
+                    message = "Вам нужно перезагрузить систему для применения изменений";
                     break;
                 case 1058: //uk-UA
-                    str = "Вам необхідно перезавантажити систему, щоб активувати зміни. Перезапустити зараз?";
+                    message = "Вам необхідно перезавантажити систему, щоб активувати зміни. Перезапустити зараз?";
                     break;
                 case 1046: //pt-BR
                 case 2070: //pt-PT
-                    str = "Terá de reiniciar o sistema para que as alterações sejam implementadas. Reiniciar agora?";
+                    message = "Terá de reiniciar o sistema para que as alterações sejam implementadas. Reiniciar agora?";
                     break;
                 case 1041: //ja-JP
-                    str = "変更を有効にするには、システムを再起動する必要があります。今すぐ再起動しますか？";
+                    message = "変更を有効にするには、システムを再起動する必要があります。今すぐ再起動しますか？";
                     break;
                 case 1055: //tr-TR
-                    str = "Değişikliklerin geçerli olması için sistemi yeniden başlatmanız gerekir. Şimdi yeniden başlatılsın mı?";
+                    message = "Değişikliklerin geçerli olması için sistemi yeniden başlatmanız gerekir. Şimdi yeniden başlatılsın mı?";
                     break;
             }
             // The label is 591x120 and does not auto-size. A longer translation has to fit in that
             // box.
-            label1.Text = str;
+            label1.Text = message;
 
-            string strbtn1;
+            string okText;
             // A different mapping from the message switch. Most languages get "OK" here, and a few
             // have their own word.
             switch (currentCulture) {
                 case 1028: //zh-TW
                 case 3076: //zh-HK
-                    strbtn1 = "確定";
+                    okText = "確定";
                     break;
                 case 2052: //zh-CN
-                    strbtn1 = "确定";
+                    okText = "确定";
                     break;
                 case 1029: //cs-CZ
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1035: //fi-FI
                 case 1043: //nl-NL
@@ -326,14 +326,14 @@ namespace EvvoLia {
                 case 2068: //nn-NO
                 case 1053: //sv-SE
                 case 2077: //sv-FI
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1031: //de-DE
                 case 2055: //de-CH
                 case 3079: //de-AT
                 case 4103: //de-LU
                 case 5127: //de-LI
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1033: //en-US 
                 case 1074: //tn-ZA
@@ -358,7 +358,7 @@ namespace EvvoLia {
                 case 19465: //en-AE 
                 case 20489: //en-BH
                 default:
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1034: //es-ES_tradnl
                 case 2058: //es-MX
@@ -379,74 +379,74 @@ namespace EvvoLia {
                 case 18442: //es-HN
                 case 19466: //es-NI
                 case 20490: //es-PR
-                    strbtn1 = "Aplicar";
+                    okText = "Aplicar";
                     break;
                 case 1036: //fr-FR
                 case 2060: //fr-BE
                 case 3084: //fr-CA
                 case 4108: //fr-CH
                 case 5132: //fr-LU
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1040: //it-IT
                 case 2064: //it-CH
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1042: //ko-kr
                 case 2066:
-                    strbtn1 = "확인";
+                    okText = "확인";
                     break;
                 case 1049: //ru-RU
                 case 2073: //ru-MD
-                    strbtn1 = "ОК";
+                    okText = "ОК";
                     break;
                 case 1058: //uk-UA
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1046: //pt-BR
                 case 2070: //pt-PT
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1041: //ja-JP
-                    strbtn1 = "OK";
+                    okText = "OK";
                     break;
                 case 1055: //tr-TR
-                    strbtn1 = "Tamam";
+                    okText = "Tamam";
                     break;
             }
-            button3.Text = strbtn1;
+            button3.Text = okText;
 
-            string strbtn2;
+            string cancelText;
             // The Chinese LCIDs share one string here, while the message switch splits traditional
             // and simplified.
             switch (currentCulture) {
                 case 1028: //zh-TW
                 case 3076: //zh-HK
                 case 2052: //zh-CN
-                    strbtn2 = "取消";
+                    cancelText = "取消";
                     break;
                 case 1029: //cs-CZ
-                    strbtn2 = "Zrušit";
+                    cancelText = "Zrušit";
                     break;
                 case 1035: //fi-FI
-                    strbtn2 = "Peruuta";
+                    cancelText = "Peruuta";
                     break;
                 case 1043: //nl-NL
                 case 2067: //nl-BE
-                    strbtn2 = "Annuleren";
+                    cancelText = "Annuleren";
                     break;
                 case 1044: //nb-NO
                 case 2068: //nn-NO
                 case 1053: //sv-SE
                 case 2077: //sv-FI
-                    strbtn2 = "Avbryt";
+                    cancelText = "Avbryt";
                     break;
                 case 1031: //de-DE
                 case 2055: //de-CH
                 case 3079: //de-AT
                 case 4103: //de-LU
                 case 5127: //de-LI
-                    strbtn2 = "Abbrechen";
+                    cancelText = "Abbrechen";
                     break;
                 case 1033: //en-US 
                 case 1074: //tn-ZA
@@ -471,7 +471,7 @@ namespace EvvoLia {
                 case 19465: //en-AE 
                 case 20489: //en-BH
                 default:
-                    strbtn2 = "Cancel";
+                    cancelText = "Cancel";
                     break;
                 case 1034: //es-ES_tradnl
                 case 2058: //es-MX
@@ -492,42 +492,42 @@ namespace EvvoLia {
                 case 18442: //es-HN
                 case 19466: //es-NI
                 case 20490: //es-PR
-                    strbtn2 = "Cancelar";
+                    cancelText = "Cancelar";
                     break;
                 case 1036: //fr-FR
                 case 2060: //fr-BE
                 case 3084: //fr-CA
                 case 4108: //fr-CH
                 case 5132: //fr-LU
-                    strbtn2 = "Annuler";
+                    cancelText = "Annuler";
                     break;
                 case 1040: //it-IT
                 case 2064: //it-CH
-                    strbtn2 = "Annulla";
+                    cancelText = "Annulla";
                     break;
                 case 1042: //ko-kr
                 case 2066:
-                    strbtn2 = "취소";
+                    cancelText = "취소";
                     break;
                 case 1049: //ru-RU
                 case 2073: //ru-MD
-                    strbtn2 = "Отменить";
+                    cancelText = "Отменить";
                     break;
                 case 1058: //uk-UA
-                    strbtn2 = "Скасувати";
+                    cancelText = "Скасувати";
                     break;
                 case 1046: //pt-BR
                 case 2070: //pt-PT
-                    strbtn2 = "Cancelar";
+                    cancelText = "Cancelar";
                     break;
                 case 1041: //ja-JP
-                    strbtn2 = "キャンセル";
+                    cancelText = "キャンセル";
                     break;
                 case 1055: //tr-TR
-                    strbtn2 = "İptal et";
+                    cancelText = "İptal et";
                     break;
             }
-            button1.Text = strbtn2;
+            button1.Text = cancelText;
 
             string title;
             // Only the cultures listed here get a translated title. Cultures that are handled
