@@ -532,7 +532,7 @@ namespace EvvoLia {
             string title;
             // Only the cultures listed here get a translated title. Cultures that are handled
             // above but absent here fall to the English default, for example cs-CZ, fi-FI, nl-NL,
-            // sv-SE, it-IT, ja-JP and tr-TR. Note that ja-JP does appear below.
+            // sv-SE, it-IT and tr-TR.
             switch (currentCulture) {
                 case 1028: //zh-TW
                 case 2052: //zh-CN
